@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// One class: the frame loop is static, and scenes of earlier tests go on running.
+public class BulletScreenTests
+{
+    static readonly string[] texts = { "a", "b", "c", "d", "e", "f" };
+
+    static BulletScreen Run(int frames)
+    {
+        var screen = Program.StartScene(texts);
+        for (int i = 0; i < frames; i++)
+            Player.Frame(0.1f);
+        // Each text is either shown in a row or back in list.
+        Assert.Equal(texts, Program.Rows(screen).SelectMany(row => row).Concat(screen.list).Order());
+        return screen;
+    }
+
+    [Fact]
+    public void StartShowsOneTextARow() => Assert.All(Program.Rows(Run(0)), row => Assert.Single(row));
+
+    [Fact]
+    public void EndedElementsGoBackToPool()
+    {
+        var pool = Run(35).transform.Find("Panel/Pool");
+        Assert.Equal(3, pool.childCount);
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.Null(pool.GetChild(i).GetComponent<Text>().text);
+            Assert.Null(pool.GetChild(i).GetComponent<Animator>().runtimeAnimatorController);
+        }
+    }
+}
