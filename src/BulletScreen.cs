@@ -83,6 +83,7 @@ public class BulletScreen : MonoBehaviour
         if (queue.Count > 1)
         {
             reslut = queue.Dequeue();
+            reslut.transform.SetParent(nodelist[currentIndex]);
         }
         else
         {

@@ -31,4 +31,8 @@ public class BulletScreenTests
             Assert.Null(pool.GetChild(i).GetComponent<Animator>().runtimeAnimatorController);
         }
     }
+
+    // By then the third batch has taken two pooled elements.
+    [Fact]
+    public void PooledElementsGoIntoRows() => Run(45);
 }
