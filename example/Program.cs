@@ -1,4 +1,5 @@
-// Does what a Unity scene would: builds the canvas, starts the bullet screen and runs its frames.
+// Does a Unity scene's part: builds the canvas and runs the frames.
+using System.Net;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,6 +21,12 @@ public static class Program
     public static IEnumerable<IEnumerable<string>> Rows(BulletScreen screen) => screen.nodelist.Take(3)
         .Select(row => Enumerable.Range(0, row.childCount).Select(i => row.GetChild(i).GetComponent<Text>().text));
 
+    public static DateTime NetworkTime()
+    {
+        WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", TimeServer.Start());
+        return new GameObject("Camera").AddComponent<CameraFly>().GetNetworkTime();
+    }
+
     public static void Main(string[] args)
     {
         var screen = StartScene(args);
@@ -29,5 +36,6 @@ public static class Program
             if (frame % 10 == 0)
                 Console.WriteLine($"{frame / 10} s: " + string.Join(" | ", Rows(screen).Select(row => string.Join(" ", row))));
         }
+        Console.WriteLine("Network time: " + NetworkTime());
     }
 }

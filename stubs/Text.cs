@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UI Text: only the text it shows.
+// Stand-in for the Unity engine's UI Text.
 namespace UnityEngine.UI;
 
 public class Text : Component

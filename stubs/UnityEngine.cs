@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: only the members that src/ calls, and the frame loop (Player) that runs them.
+// Stand-in for the Unity engine: the members that src/ calls, and a frame loop (Player).
 using System.Collections;
 using System.Reflection;
 
@@ -39,7 +39,7 @@ public class GameObject : Object
 
     public T AddComponent<T>() where T : Component, new() => Add(new T());
 
-    public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
+    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 }
 
 public class Component : Object
@@ -47,7 +47,7 @@ public class Component : Object
     public GameObject gameObject;
     public Transform transform => gameObject.transform;
 
-    public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
+    public T GetComponent<T>() => gameObject.GetComponent<T>();
 
     public T GetComponentInParent<T>() where T : Component =>
         GetComponent<T>() ?? transform.parent?.GetComponentInParent<T>();
@@ -80,7 +80,7 @@ public class MonoBehaviour : Component
 
 public class WaitForSeconds(float seconds) { public float seconds = seconds; }
 
-// Keys "field seconds": the field of the object's scripts is true from then on.
+// Keys "field seconds": that field of the scripts is true from then on.
 public class RuntimeAnimatorController : Object { public string[] keys; }
 
 public class Animator : Component
@@ -104,12 +104,12 @@ public class Animator : Component
     }
 }
 
-// A .prefab lists component types; a loaded one is not live.
+// A loaded prefab is not live.
 public static class Resources
 {
     public static T Load<T>(string path) where T : Object
     {
-        var file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
+        var file = AppContext.BaseDirectory + "Resources/" + path;
         if (typeof(T) != typeof(GameObject))
             return new RuntimeAnimatorController { keys = File.ReadAllLines(file + ".controller") } as T;
         var go = new GameObject(path);
@@ -139,11 +139,9 @@ public static class Player
                 Call(b, "Start");
             Call(b, "Update");
         }
-        foreach (var w in waiting.Where(w => w.at <= time).ToList())
-        {
-            waiting.Remove(w);
-            Resume(w.routine);
-        }
+        var due = waiting.FindAll(w => w.at <= time);
+        waiting.RemoveAll(due.Contains);
+        due.ForEach(w => Resume(w.routine));
         foreach (var a in live.OfType<Animator>())
             a.Play(seconds);
     }

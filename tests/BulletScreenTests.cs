@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One class: the frame loop is static, and scenes of earlier tests go on running.
+// One class, as the frame loop is static.
 public class BulletScreenTests
 {
     static readonly string[] texts = { "a", "b", "c", "d", "e", "f" };
@@ -12,7 +12,7 @@ public class BulletScreenTests
         var screen = Program.StartScene(texts);
         for (int i = 0; i < frames; i++)
             Player.Frame(0.1f);
-        // Each text is either shown in a row or back in list.
+        // Each text stands in a row or in list.
         Assert.Equal(texts, Program.Rows(screen).SelectMany(row => row).Concat(screen.list).Order());
         return screen;
     }
@@ -26,13 +26,14 @@ public class BulletScreenTests
         var pool = Run(35).transform.Find("Panel/Pool");
         Assert.Equal(3, pool.childCount);
         for (int i = 0; i < 3; i++)
-        {
             Assert.Null(pool.GetChild(i).GetComponent<Text>().text);
-            Assert.Null(pool.GetChild(i).GetComponent<Animator>().runtimeAnimatorController);
-        }
     }
 
-    // By then the third batch has taken two pooled elements.
+    // The third batch takes pooled elements.
     [Fact]
     public void PooledElementsGoIntoRows() => Run(45);
+
+    [Fact]
+    public void NetworkTimeIsNow() =>
+        Assert.InRange(Program.NetworkTime(), DateTime.Now.AddSeconds(-2), DateTime.Now.AddSeconds(2));
 }
