@@ -38,12 +38,12 @@ public class BulletScreen : MonoBehaviour
 
     public IEnumerator LoadBulletScreen()
     {
-        for (int i = 0; i <oneceCount; i++)
+        for (int i = 0; i <oneceCount && list.Count > 0; i++)
         {
             int index = UnityEngine.Random.Range(0, list.Count);
              Debug.Log(index + "+" +list.Count);
             string ss = list[index];
-            // The list needs at least one text; the picked text is removed so it cannot repeat
+            // The picked text is removed so it cannot repeat
             // until Pool adds it back.
             list.Remove(ss);
             Transform te = nodelist[currentIndex];

@@ -19,9 +19,9 @@ public class CameraFly : MonoBehaviour
     private string GetWebClient(string url)
     {
         string result = string.Empty;
-           WebClient webClient = new WebClient();
+           using WebClient webClient = new WebClient();
         Stream s = webClient.OpenRead(url);
-         StreamReader read = new StreamReader(s, System.Text.Encoding.GetEncoding("utf-8"));
+         using StreamReader read = new StreamReader(s, System.Text.Encoding.GetEncoding("utf-8"));
          result = read.ReadToEnd();
          s.Close();
          return result;

@@ -5,7 +5,8 @@ using Xunit;
 // One class, as the frame loop is static.
 public class BulletScreenTests
 {
-    static readonly string[] texts = { "a", "b", "c", "d", "e", "f" };
+    // Batch two finds list empty.
+    static readonly string[] texts = { "a", "b", "c" };
 
     static BulletScreen Run(int frames)
     {
