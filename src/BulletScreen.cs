@@ -87,7 +87,7 @@ public class BulletScreen : MonoBehaviour
         }
         else
         {
-            reslut = Instantiate(node, nodelist[currentIndex]) as GameObject;
+            reslut = Instantiate(node, nodelist[currentIndex]);
 
         }
         reslut.GetComponent<Animator>().runtimeAnimatorController = anim;

@@ -12,17 +12,15 @@ public class CameraFly : MonoBehaviour
         // Ten characters after the first '=' are read as Unix seconds.
         string timeStamp = result.Split(new char[] { '=' })[1].Substring(0, 10);
 
-        DateTime dt = GetTime(timeStamp);
-        return dt;
+        return GetTime(timeStamp);
     }
 
     private string GetWebClient(string url)
     {
-        string result = string.Empty;
            using WebClient webClient = new WebClient();
         Stream s = webClient.OpenRead(url);
          using StreamReader read = new StreamReader(s, System.Text.Encoding.GetEncoding("utf-8"));
-         result = read.ReadToEnd();
+         string result = read.ReadToEnd();
          s.Close();
          return result;
     }
