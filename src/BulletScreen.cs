@@ -42,23 +42,23 @@ public class BulletScreen : MonoBehaviour
         {
             int index = UnityEngine.Random.Range(0, list.Count);
              Debug.Log(index + "+" +list.Count);
-            string ss = list[index];
+            string message = list[index];
             // The picked text is removed so it cannot repeat
             // until Pool adds it back.
-            list.Remove(ss);
-            Transform te = nodelist[currentIndex];
+            list.Remove(message);
+            Transform row = nodelist[currentIndex];
            
             
-                if(te.childCount!=0)
+                if(row.childCount!=0)
                 {
                     // Moves to the next row only when the newest element in the current row is not
                     // marked fill.
-                    if (!te.GetChild(te.childCount - 1).GetComponent<BulletNode>().fill)
+                    if (!row.GetChild(row.childCount - 1).GetComponent<BulletNode>().fill)
                         currentIndex++;
                 }
                 GameObject go = GetBullet();
                 var text = go.GetComponent<Text>();
-                text.text = ss;
+                text.text = message;
         }
 
         yield return new WaitForSeconds(shiftTime);
@@ -78,21 +78,21 @@ public class BulletScreen : MonoBehaviour
             oneceCount = nodelist.Count;
         if (currentIndex >= oneceCount)
             currentIndex = 0;
-        GameObject reslut = null;
+        GameObject result = null;
         // A pooled element is reused only while more than one is waiting.
         if (queue.Count > 1)
         {
-            reslut = queue.Dequeue();
-            reslut.transform.SetParent(nodelist[currentIndex]);
+            result = queue.Dequeue();
+            result.transform.SetParent(nodelist[currentIndex]);
         }
         else
         {
-            reslut = Instantiate(node, nodelist[currentIndex]);
+            result = Instantiate(node, nodelist[currentIndex]);
 
         }
-        reslut.GetComponent<Animator>().runtimeAnimatorController = anim;
+        result.GetComponent<Animator>().runtimeAnimatorController = anim;
 
-        return reslut;
+        return result;
 
     }
 
