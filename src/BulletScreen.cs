@@ -78,21 +78,21 @@ public class BulletScreen : MonoBehaviour
             oneceCount = nodelist.Count;
         if (currentIndex >= oneceCount)
             currentIndex = 0;
-        GameObject result = null;
+        GameObject reslut = null;
         // A pooled element is reused only while more than one is waiting.
         if (queue.Count > 1)
         {
-            result = queue.Dequeue();
-            result.transform.SetParent(nodelist[currentIndex]);
+            reslut = queue.Dequeue();
+            reslut.transform.SetParent(nodelist[currentIndex]);
         }
         else
         {
-            result = Instantiate(node, nodelist[currentIndex]);
+            reslut = Instantiate(node, nodelist[currentIndex]);
 
         }
-        result.GetComponent<Animator>().runtimeAnimatorController = anim;
+        reslut.GetComponent<Animator>().runtimeAnimatorController = anim;
 
-        return result;
+        return reslut;
 
     }
 

@@ -17,10 +17,11 @@ public class CameraFly : MonoBehaviour
 
     private string GetWebClient(string url)
     {
+        string result = string.Empty;
            using WebClient webClient = new WebClient();
         Stream s = webClient.OpenRead(url);
          using StreamReader read = new StreamReader(s, System.Text.Encoding.GetEncoding("utf-8"));
-         string result = read.ReadToEnd();
+         result = read.ReadToEnd();
          s.Close();
          return result;
     }
